@@ -606,6 +606,7 @@ namespace HealthRecord
 		/// <returns>int</returns>
 		public int InsertDNpersoninfo(string[] Condition)
 		{
+			int erro=0;
 			try
 			{
 				System.Data.OleDb.OleDbConnection conn=new System.Data.OleDb.OleDbConnection(Condition[0]);
