@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.OleDb;
+using System.Globalization;
 
 namespace HealthRecord
 {
@@ -582,7 +583,7 @@ namespace HealthRecord
 					OleDbDataAdapter oda2=new OleDbDataAdapter();
 					oda2.SelectCommand=new System.Data.OleDb.OleDbCommand();
 					oda2.SelectCommand.Connection=conn;
-					oda2.SelectCommand.CommandText=sql;
+					oda2.SelectCommand.CommandText="select max(DA_NID) from DATABLE";
 					oda2.Fill(ds,"DANID1");
 					st=int.Parse(ds.Tables["DANID1"].Rows[0][0].ToString().Trim());
 					st=st+1;
@@ -609,7 +610,7 @@ namespace HealthRecord
 			int erro=0;
 			try
 			{
-				System.Data.OleDb.OleDbConnection conn=new System.Data.OleDb.OleDbConnection(Condition[0]);
+				using System.Data.OleDb.OleDbConnection conn=new System.Data.OleDb.OleDbConnection(Condition[0]);
 				string sqlD="insert into DATABLE(DA_ID,DA_NID,DA_Card,DA_Name,DA_Name1,DA_Sex,DA_NHID,"
 					+"DA_YBID,DA_OBD,DA_Tel,DA_Address,"
 					+"DA_Addressnow,DA_Cun,DA_ZRDoctor,DA_JDPerson,DA_Datetime,"
@@ -684,7 +685,7 @@ namespace HealthRecord
 				DateTime jsrq=DateTime.Parse(Condition[2]);
 				string sql="select a.ID as ID,(select Name from class where ID=a.Book) as 主科目,(select Context from Bookdetail where ID=a.BookDetail) as 次科目" 
 						  +",a.Context as 内容,a.BMoney as 金额,iif(a.Leibei='0','支出','收入') as 收支,a.Datatime as 时间" 
-						  +",a.Remark as 备注,a.Book,a.BookDetail from Familyaccount a where a.Datatime between #"+Ksrq+"# and #"+jsrq+"#";
+						  +",a.Remark as 备注,a.Book,a.BookDetail from Familyaccount a where a.Datatime between #"+Ksrq.ToString("yyyy-MM-dd HH:mm:ss",CultureInfo.InvariantCulture)+"# and #"+jsrq.ToString("yyyy-MM-dd HH:mm:ss",CultureInfo.InvariantCulture)+"#";
 				oda.SelectCommand.CommandText=sql;
 				oda.Fill(ds);
 			}
@@ -710,7 +711,7 @@ namespace HealthRecord
 				DateTime Ksrq=DateTime.Parse(Condition[1]);
 				DateTime jsrq=DateTime.Parse(Condition[2]);
 				string sql="select (select Name from class where ID=a.Book) as 主科目,sum(a.BMoney) as 金额,a.Book from Familyaccount a"
-					     +" where a.Datatime between #"+Ksrq+"# and #"+jsrq+"# group by a.Book";
+					     +" where a.Datatime between #"+Ksrq.ToString("yyyy-MM-dd HH:mm:ss",CultureInfo.InvariantCulture)+"# and #"+jsrq.ToString("yyyy-MM-dd HH:mm:ss",CultureInfo.InvariantCulture)+"# group by a.Book";
 				oda.SelectCommand.CommandText=sql;
 				oda.Fill(ds);
 			}
@@ -736,7 +737,7 @@ namespace HealthRecord
 				DateTime Ksrq=DateTime.Parse(Condition[1]);
 				DateTime jsrq=DateTime.Parse(Condition[2]);
 				string sql="select (select Context from Bookdetail where ID=a.BookDetail) as 次科目,sum(a.BMoney) as 金额,a.BookDetail from Familyaccount a"
-					+" where a.Datatime between #"+Ksrq+"# and #"+jsrq+"# and a.Book="+int.Parse(Condition[3])+" group by a.BookDetail";
+					+" where a.Datatime between #"+Ksrq.ToString("yyyy-MM-dd HH:mm:ss",CultureInfo.InvariantCulture)+"# and #"+jsrq.ToString("yyyy-MM-dd HH:mm:ss",CultureInfo.InvariantCulture)+"# and a.Book="+int.Parse(Condition[3])+" group by a.BookDetail";
 				oda.SelectCommand.CommandText=sql;
 				oda.Fill(ds,"cbind");
 			}
@@ -763,7 +764,7 @@ namespace HealthRecord
 				DateTime jsrq=DateTime.Parse(Condition[2]);
 				string sql="select a.ID as ID,(select Name from class where ID=a.Book) as 主科目,(select Context from Bookdetail where ID=a.BookDetail) as 次科目" 
 						   +",a.Context as 内容,a.BMoney as 金额,iif(a.Leibei='0','支出','收入') as 收支,a.Datatime as 时间" 
-						   +",a.Remark as 备注 from Familyaccount a where a.Datatime between #"+Ksrq+"# and #"+jsrq+"# and a.BookDetail="+int.Parse(Condition[3])+"";
+						   +",a.Remark as 备注 from Familyaccount a where a.Datatime between #"+Ksrq.ToString("yyyy-MM-dd HH:mm:ss",CultureInfo.InvariantCulture)+"# and #"+jsrq.ToString("yyyy-MM-dd HH:mm:ss",CultureInfo.InvariantCulture)+"# and a.BookDetail="+int.Parse(Condition[3])+"";
 				oda.SelectCommand.CommandText=sql;
 				oda.Fill(ds,"mxbind");
 			}

@@ -12,7 +12,7 @@ namespace System.Data.OleDb
 	/// <summary>
 	/// 数据库连接:打开Data Source所指的SQLite文件,其它键不用
 	/// </summary>
-	public class OleDbConnection
+	public class OleDbConnection : IDisposable
 	{
 		internal SqliteConnection conn;
 
@@ -33,6 +33,11 @@ namespace System.Data.OleDb
 		public void Close()
 		{
 			conn.Close();
+		}
+
+		public void Dispose()
+		{
+			conn.Dispose();
 		}
 	}
 
@@ -95,7 +100,7 @@ namespace System.Data.OleDb
 				else if(text[i]=='#')
 				{
 					int end=text.IndexOf('#',i+1);
-					DateTime date=DateTime.Parse(text.Substring(i+1,end-i-1),CultureInfo.CurrentCulture);
+					DateTime date=DateTime.Parse(text.Substring(i+1,end-i-1),CultureInfo.InvariantCulture);
 					sql.Append("'"+date.ToString("yyyy-MM-dd HH:mm:ss",CultureInfo.InvariantCulture)+"'");
 					i=end;
 				}

@@ -127,13 +127,15 @@ namespace HealthRecord.Tests
 		}
 
 		[Fact]
-		public void NextArchiveNumberStartsAtKSDNBHThenCountsOn()
+		public void NextArchiveNumberStartsAtKSDNBHThenFollowsTheHighest()
 		{
 			Insert("CSHTABLE","JG001",1000);
 			Assert.Equal(1000,da.DatasetDNNumberbind(new[]{conn}));
 			Exec("insert into DATABLE (DA_NID) values (?)",1000);
 			Exec("insert into DATABLE (DA_NID) values (?)",1001);
-			Assert.Equal(3,da.DatasetDNNumberbind(new[]{conn}));
+			Assert.Equal(1002,da.DatasetDNNumberbind(new[]{conn}));
+			Exec("delete from DATABLE where DA_NID=?",1000);
+			Assert.Equal(1002,da.DatasetDNNumberbind(new[]{conn}));
 		}
 
 		[Fact]
