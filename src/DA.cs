@@ -823,9 +823,9 @@ namespace HealthRecord
 		public string[] shoufeizhichu(string[] Condition)
 		{
 			string[] mar=new string[3];
-			decimal zhush=0;
-			decimal shushu=0;
-			decimal shuzhi=0; 
+			decimal zhichu=0;
+			decimal shouru=0;
+			decimal shouzhi=0; 
 			System.Data.DataSet ds=new DataSet();
 			try
 			{
@@ -839,11 +839,11 @@ namespace HealthRecord
 				oda.Fill(ds,"zhichu");
 				if(ds.Tables["zhichu"].Rows[0][0].ToString().Trim()==null || ds.Tables["zhichu"].Rows[0][0].ToString().Trim()=="")
 				{
-					zhush=0;
+					zhichu=0;
 				}
 				else
 				{
-					zhush=decimal.Parse(ds.Tables["zhichu"].Rows[0][0].ToString().Trim());
+					zhichu=decimal.Parse(ds.Tables["zhichu"].Rows[0][0].ToString().Trim());
 				}
 				OleDbDataAdapter oda1=new OleDbDataAdapter();
 				oda1.SelectCommand=new System.Data.OleDb.OleDbCommand();
@@ -854,16 +854,16 @@ namespace HealthRecord
 				oda1.Fill(ds,"shouru");
 				if(ds.Tables["shouru"].Rows[0][0].ToString().Trim()==null || ds.Tables["shouru"].Rows[0][0].ToString().Trim()=="")
 				{
-					shushu=0;
+					shouru=0;
 				}
 				else
 				{
-					shushu=decimal.Parse(ds.Tables["shouru"].Rows[0][0].ToString().Trim());
+					shouru=decimal.Parse(ds.Tables["shouru"].Rows[0][0].ToString().Trim());
 				}
-				shuzhi=shushu-zhush;
-				mar[0]=shushu.ToString().Trim();
-				mar[1]=zhush.ToString().Trim();
-				mar[2]=shuzhi.ToString().Trim();
+				shouzhi=shouru-zhichu;
+				mar[0]=shouru.ToString().Trim();
+				mar[1]=zhichu.ToString().Trim();
+				mar[2]=shouzhi.ToString().Trim();
 			}
 			catch
 			{
