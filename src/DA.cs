@@ -24,7 +24,7 @@ namespace HealthRecord
 				OleDbDataAdapter oda=new OleDbDataAdapter();
 				oda.SelectCommand=new System.Data.OleDb.OleDbCommand();
 				oda.SelectCommand.Connection=conn;
-				string sql="select AreaCode,AreaName from S10104 where AreaJB='"+"1"+"'";
+				string sql="select AreaCode,AreaName from S10104 where AreaJB='1'";
 				oda.SelectCommand.CommandText=sql;
 				oda.Fill(ds);
 			}
@@ -50,7 +50,7 @@ namespace HealthRecord
 				OleDbDataAdapter oda=new OleDbDataAdapter();
 				oda.SelectCommand=new System.Data.OleDb.OleDbCommand();
 				oda.SelectCommand.Connection=conn;
-				string sql="select AreaCode,AreaName from S10104 where AreaJB='"+"2"+"'and PRANT=?";
+				string sql="select AreaCode,AreaName from S10104 where AreaJB='2'and PRANT=?";
 				oda.SelectCommand.CommandText=sql;
 				oda.SelectCommand.Parameters.AddWithValue("?",Condition[1]??"");
 				oda.Fill(ds);
@@ -77,7 +77,7 @@ namespace HealthRecord
 				OleDbDataAdapter oda=new OleDbDataAdapter();
 				oda.SelectCommand=new System.Data.OleDb.OleDbCommand();
 				oda.SelectCommand.Connection=conn;
-				string sql="select AreaCode,AreaName from S10104 where AreaJB='"+"3"+"'and PRANT=?";
+				string sql="select AreaCode,AreaName from S10104 where AreaJB='3'and PRANT=?";
 				oda.SelectCommand.CommandText=sql;
 				oda.SelectCommand.Parameters.AddWithValue("?",Condition[1]??"");
 				oda.Fill(ds);
@@ -764,7 +764,7 @@ namespace HealthRecord
 				DateTime jsrq=DateTime.Parse(Condition[2]);
 				string sql="select a.ID as ID,(select Name from class where ID=a.Book) as 主科目,(select Context from Bookdetail where ID=a.BookDetail) as 次科目" 
 						   +",a.Context as 内容,a.BMoney as 金额,iif(a.Leibei='0','支出','收入') as 收支,a.Datatime as 时间" 
-						   +",a.Remark as 备注 from Familyaccount a where a.Datatime between #"+Ksrq.ToString("yyyy-MM-dd HH:mm:ss",CultureInfo.InvariantCulture)+"# and #"+jsrq.ToString("yyyy-MM-dd HH:mm:ss",CultureInfo.InvariantCulture)+"# and a.BookDetail="+int.Parse(Condition[3])+"";
+						   +",a.Remark as 备注 from Familyaccount a where a.Datatime between #"+Ksrq.ToString("yyyy-MM-dd HH:mm:ss",CultureInfo.InvariantCulture)+"# and #"+jsrq.ToString("yyyy-MM-dd HH:mm:ss",CultureInfo.InvariantCulture)+"# and a.BookDetail="+int.Parse(Condition[3]);
 				oda.SelectCommand.CommandText=sql;
 				oda.Fill(ds,"mxbind");
 			}
@@ -809,7 +809,7 @@ namespace HealthRecord
 				oda.SelectCommand=new System.Data.OleDb.OleDbCommand();
 				oda.SelectCommand.Connection=conn;
 
-				string sql="select BookID from Bookdetail where ID="+int.Parse(Condition[1])+"";
+				string sql="select BookID from Bookdetail where ID="+int.Parse(Condition[1]);
 				oda.SelectCommand.CommandText=sql;
 				oda.Fill(ds);
 				st=int.Parse(ds.Tables[0].Rows[0][0].ToString().Trim());
@@ -882,7 +882,7 @@ namespace HealthRecord
 				oda.SelectCommand=new System.Data.OleDb.OleDbCommand();
 				oda.SelectCommand.Connection=conn;
 
-				string sql="select Name from class where ID="+int.Parse(Condition[1])+"";
+				string sql="select Name from class where ID="+int.Parse(Condition[1]);
 				oda.SelectCommand.CommandText=sql;
 				oda.Fill(ds);
 				st=ds.Tables[0].Rows[0][0].ToString().Trim();
